@@ -64,12 +64,12 @@ internal partial class Module1
 	internal static h.Progress aql;
 
 	/// <summary>
-	/// A delegate*&lt;void&gt;* points at slots that each hold the address of a parameterless
-	/// native function. This field, __onexitbegin_app_domain and __exit_list_size_app_domain
-	/// describe one such array of slots.
+	/// Points at slots that each hold the address of a parameterless function (a delegate*&lt;void&gt;;
+	/// typed void** since Mono cannot load a static field of function-pointer type). This field,
+	/// __onexitbegin_app_domain and __exit_list_size_app_domain describe one such array of slots.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitend_app_domain;
+	internal static unsafe void** __onexitend_app_domain;
 
 	/// <summary>
 	/// Untyped native pointer at a fixed address. The declaration does not say what it points to,
@@ -96,7 +96,7 @@ internal partial class Module1
 	/// Both fields keep their addresses for the app domain's lifetime.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+	internal static unsafe void** __onexitbegin_app_domain;
 
 	/// <summary>
 	/// Reverses EncodePointer, so DecodePointer(EncodePointer(p)) returns p within the same
@@ -129,7 +129,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern _Cvtvec* crk(std._Locinfo* p0, _Cvtvec* p1);
 
 	/// <summary>
@@ -138,14 +138,14 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ushort* crl(std._Locinfo* p0);
 
 	/// <summary>
 	/// crm has exactly the same signature as crl. Swapping the two compiles without complaint, and
 	/// only the name decides which native function runs.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern ushort* crm(std._Locinfo* p0);
@@ -153,7 +153,7 @@ internal partial class Module1
 	/// <summary>
 	/// The std.locale.id object is the receiver, and the call returns an unsigned 32-bit value.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern uint crn(std.locale.id* p0);
@@ -165,7 +165,7 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool cro(std.codecvt_base* p0);
 
@@ -176,7 +176,7 @@ internal partial class Module1
 	/// calls, so use one instance for one continuous sequence.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int crp(std.dy* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4, char* p5, char* p6, char** p7);
 
@@ -184,7 +184,7 @@ internal partial class Module1
 	/// Same shape as crp with the groups reversed: the wide pointers come first and the narrow
 	/// pointers second.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int crq(std.dy* p0, _Mbstatet* p1, char* p2, char* p3, char** p4, sbyte* p5, sbyte* p6, sbyte** p7);
@@ -193,7 +193,7 @@ internal partial class Module1
 	/// Like crp but with only the narrow group of three pointers after the state.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int crr(std.dy* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4);
 
@@ -203,7 +203,7 @@ internal partial class Module1
 	/// so only the name picks which native function runs.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern uint crs(std.locale.facet** p0, std.locale* p1);
 
@@ -212,7 +212,7 @@ internal partial class Module1
 	/// 127 arrive negative; for example, byte 0xE9 is passed as -23.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U2)]
 	internal unsafe static extern char crt(std.ed* p0, sbyte p1);
@@ -222,14 +222,14 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern uint cru(std.locale.facet** p0, std.locale* p1);
 
 	/// <summary>
 	/// crv, crw and crx have identical ios_base signatures and each returns a one-byte C++ bool.
 	/// Keep the U1 return marshaling on all three.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -239,14 +239,14 @@ internal partial class Module1
 	/// Identical in shape to crv, so the name alone selects the native member.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool crw(std.ios_base* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool crx(std.ios_base* p0);
 
@@ -255,13 +255,13 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern int cry(std.ios_base* p0);
 
 	/// <summary>
 	/// ios_base receiver plus two ints, returning an int.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int crz(std.ios_base* p0, int p1, int p2);
@@ -271,13 +271,13 @@ internal partial class Module1
 	/// chooses by argument count, so csa(p) and csa(p, 0L) reach different native functions.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern long csa(std.ios_base* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern long csa(std.ios_base* p0, long p1);
 
 	/// <summary>
@@ -286,12 +286,12 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.locale* csb(std.ios_base* p0, std.locale* p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void csc(std.fo* p0);
 
 	/// <summary>
@@ -300,20 +300,20 @@ internal partial class Module1
 	/// double here.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.fq* csd(std.fq* p0, double* p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void cse(std.fq* p0);
 
 	/// <summary>
 	/// std.fr receiver plus a std.ep pointer, returning a std.ep pointer.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.ep* csf(std.fr* p0, std.ep* p1);
 
@@ -322,7 +322,7 @@ internal partial class Module1
 	/// the call matches the native layout.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern std.fr* csg(std.fr* p0, long p1, int p2);
 
@@ -330,13 +330,13 @@ internal partial class Module1
 	/// Narrow character pointer followed by a 64-bit integer, returning the std.fr receiver type.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.fr* csh(std.fr* p0, sbyte* p1, long p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void csi(std.fr* p0);
 
 	/// <summary>
@@ -345,12 +345,12 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.fs* csj(std.fs* p0, double p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void csk(std.fs* p0);
 
 	/// <summary>
@@ -358,22 +358,22 @@ internal partial class Module1
 	/// on std.fr.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern std.ft* csl(std.ft* p0, sbyte* p1, long p2);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void csm(std.ft* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void csn(std.fu* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void cso(std.fv* p0);
 
@@ -383,17 +383,17 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern long csp(std.er* p0, char* p1, long p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern long csq(std.er* p0, char* p1, long p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void csr(std.er* p0);
 
 	/// <summary>
@@ -401,17 +401,17 @@ internal partial class Module1
 	/// pointer. css and cst share this signature.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern long css(std.et* p0, sbyte* p1, long p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern long cst(std.et* p0, sbyte* p1, long p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void csu(std.et* p0);
 
@@ -420,7 +420,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.fo* csv(std.fo* p0, std.er* p1, int p2);
 
 	/// <summary>
@@ -428,24 +428,24 @@ internal partial class Module1
 	/// csx, csy and cue share this shape: receiver, object pointer, bool, int.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern std.fq* csw(std.fq* p0, std.er* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.fs* csx(std.fs* p0, std.er* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.ft* csy(std.ft* p0, std.et* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
 	/// <summary>
 	/// Takes only the std.fu receiver and returns a pointer of the same type.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.fu* csz(std.fu* p0);
@@ -453,14 +453,14 @@ internal partial class Module1
 	/// <summary>
 	/// Returns one UTF-16 unit marshaled as U2 from the std.fu receiver.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U2)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char cta(std.fu* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern std.er* ctb(std.fu* p0);
 
@@ -470,17 +470,17 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void ctc(std.fu* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.fv* ctd(std.fv* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void cte(std.fv* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	/// <summary>
@@ -490,31 +490,31 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern char* ctf(std.er* p0);
 
 	/// <summary>
 	/// ctg is overloaded: this form takes three wide char pointers and the later one takes two. The
 	/// argument count picks the native function.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ctg(std.er* p0, char* p1, char* p2, char* p3);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern char* cth(std.er* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern char* cti(std.er* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern char* ctj(std.er* p0);
 
 	/// <summary>
@@ -522,33 +522,33 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void ctk(std.er* p0, char* p1, char* p2, char* p3);
 
 	/// <summary>
 	/// std.er receiver plus an int, returning nothing. cts and ctx have the same shape on std.et.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void ctl(std.er* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern char* ctm(std.er* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern char* ctn(std.er* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern char* cto(std.er* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern char* ctp(std.er* p0);
@@ -556,7 +556,7 @@ internal partial class Module1
 	/// <summary>
 	/// ctq and ctt both read only the std.et receiver and return a 64-bit integer.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern long ctq(std.et* p0);
@@ -566,58 +566,58 @@ internal partial class Module1
 	/// pointer, the narrow counterpart of the std.er group that returns char pointers.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern sbyte* ctr(std.et* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void cts(std.et* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern long ctt(std.et* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern sbyte* ctu(std.et* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* ctv(std.et* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* ctw(std.et* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void ctx(std.et* p0, int p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern sbyte* cty(std.et* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* ctz(std.et* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern sbyte* cua(std.et* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* cub(std.et* p0);
 
 	/// <summary>
@@ -625,13 +625,13 @@ internal partial class Module1
 	/// identical signatures.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int cuc(std.gc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern int cud(std.gc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4, sbyte* p5, sbyte* p6, sbyte** p7);
 
 	/// <summary>
@@ -639,17 +639,17 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.fr* cue(std.fr* p0, std.et* p1, [MarshalAs(UnmanagedType.U1)] bool p2, int p3);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.fs* cuf(std.fs* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void cug(std.fs* p0);
 
 	/// <summary>
@@ -657,16 +657,16 @@ internal partial class Module1
 	/// receiver.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern std.fs* cuh(std.fu* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void cui(std.fu* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void cuj(std.er* p0);
@@ -677,11 +677,11 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void ctg(std.er* p0, char* p1, char* p2);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern std.er* cuk(std.er* p0);
 
@@ -690,14 +690,14 @@ internal partial class Module1
 	/// callee can write through, so each must address writable storage. The other form takes the
 	/// receiver alone.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void cul(std.et* p0, sbyte** p1, sbyte** p2, int* p3, sbyte** p4, sbyte** p5, int* p6);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void cul(std.et* p0);
 
 	/// <summary>
@@ -705,19 +705,19 @@ internal partial class Module1
 	/// overload.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void cum(std.et* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.et* cun(std.et* p0);
 
 	/// <summary>
 	/// Five-argument form like crr, on a std.gc receiver.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int cuo(std.gc* p0, _Mbstatet* p1, sbyte* p2, sbyte* p3, sbyte** p4);
@@ -727,12 +727,12 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern void cup(std.ft* p0, std.ft* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern char* cuq(std.er* p0);
 
 	/// <summary>
@@ -741,7 +741,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ushort cur(std.er* p0, [MarshalAs(UnmanagedType.U2)] char p1);
 
 	/// <summary>
@@ -749,23 +749,23 @@ internal partial class Module1
 	/// ios_base.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern std.locale* cus(std.er* p0, std.locale* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.locale* cut(std.et* p0, std.locale* p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void cuu(std.et* p0, sbyte* p1, sbyte* p2, sbyte* p3);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte* cuv(std.et* p0);
 
 	/// <summary>
@@ -773,7 +773,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.fq* csd(std.fq* p0, int* p1);
 
 	/// <summary>
@@ -781,7 +781,7 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern uint cuw(std.locale.facet** p0, std.locale* p1);
 
 	/// <summary>
@@ -789,7 +789,7 @@ internal partial class Module1
 	/// remaining count, and returns 0 on success. Writing through them changes the stream's buffer
 	/// directly, so no other thread may use that FILE at the same time.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int _get_stream_buffer_pointers(_iobuf* p0, sbyte*** p1, sbyte*** p2, int** p3);
@@ -798,7 +798,7 @@ internal partial class Module1
 	/// Runs the C runtime's invalid-parameter handler and then ends the process. It never returns,
 	/// so no code after the call runs.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void _invalid_parameter_noinfo_noreturn();
@@ -810,7 +810,7 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern int _fseeki64(_iobuf* p0, long p1, int p2);
 
 	/// <summary>
@@ -819,7 +819,7 @@ internal partial class Module1
 	/// bytes are not counted. A short count means end of file or error.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern uint fread(void* p0, uint p1, uint p2, _iobuf* p3);
 
@@ -827,7 +827,7 @@ internal partial class Module1
 	/// Restores a position saved by fgetpos on the same stream. The 64-bit value has a
 	/// runtime-defined meaning, so only pass one that fgetpos produced. Returns 0 on success.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int fsetpos(_iobuf* p0, long* p1);
@@ -838,7 +838,7 @@ internal partial class Module1
 	/// fresh number and returns that number. With a nonzero p2 it only forms the name and creates
 	/// nothing. Returns 0 on failure.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetTempFileNameW(char* p0, char* p1, uint p2, char* p3);
@@ -850,7 +850,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern HINSTANCE__* GetModuleHandleW(char* p0);
 
 	/// <summary>
@@ -859,7 +859,7 @@ internal partial class Module1
 	/// guaranteed.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int ungetc(int p0, _iobuf* p1);
 
@@ -868,7 +868,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern int __CxxQueryExceptionSize();
 
 	/// <summary>
@@ -876,7 +876,7 @@ internal partial class Module1
 	/// It does not return normally, so following code runs only if a handler resumes there.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
@@ -885,7 +885,7 @@ internal partial class Module1
 	/// mode and p3 the size. It must be called after opening and before any other operation on the
 	/// stream. Returns 0 on success.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int setvbuf(_iobuf* p0, sbyte* p1, int p2, uint p3);
@@ -903,7 +903,7 @@ internal partial class Module1
 	/// Stores the current position into the 64-bit value at p1 for a later fsetpos. Returns 0 on
 	/// success and nonzero on failure.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int fgetpos(_iobuf* p0, long* p1);
@@ -913,7 +913,7 @@ internal partial class Module1
 	/// returns null if absent. p1 and p2 may be integer IDs cast to pointers, for example (char*)10
 	/// for RT_RCDATA.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern HRSRC__* FindResourceW(HINSTANCE__* p0, char* p1, char* p2);
@@ -923,7 +923,7 @@ internal partial class Module1
 	/// same module p0. Returns null on failure. Loaded resources need no explicit release.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void* LoadResource(HINSTANCE__* p0, HRSRC__* p1);
 
@@ -931,7 +931,7 @@ internal partial class Module1
 	/// Returns nonzero when the exception described by p0 is a rethrow of the one already being
 	/// handled, and zero otherwise.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int __CxxDetectRethrow(void* p0);
@@ -941,7 +941,7 @@ internal partial class Module1
 	/// alongside it.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
 
@@ -950,7 +950,7 @@ internal partial class Module1
 	/// convention: 1 runs the handler and 0 continues the search.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
@@ -959,7 +959,7 @@ internal partial class Module1
 	/// nothing is locked and nothing needs unlocking. Read no more than SizeofResource reports.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* LockResource(void* p0);
 
@@ -967,7 +967,7 @@ internal partial class Module1
 	/// Writes p2 items of p1 bytes from p0 and returns the number fully written; a smaller return
 	/// signals a write error. The bytes can sit in the stream buffer until fflush or fclose.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern uint fwrite(void* p0, uint p1, uint p2, _iobuf* p3);
@@ -978,11 +978,11 @@ internal partial class Module1
 	/// threads block.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void _lock_file(_iobuf* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void _unlock_file(_iobuf* p0);
@@ -991,7 +991,7 @@ internal partial class Module1
 	/// Reads one wide character and returns WEOF (0xFFFF) at end of file or on error. A genuine
 	/// U+FFFF therefore cannot be told apart from end of file by value alone.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort fgetwc(_iobuf* p0);
@@ -1002,20 +1002,21 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void __ExceptionPtrDestroy(void* p0);
 
 	/// <summary>
 	/// Suspends the calling thread for at least p0 milliseconds. A value of 0 only gives up the
 	/// rest of the current time slice.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void Sleep(uint p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+	[DllImport("msvcrt.dll")]
 	internal unsafe static extern void delete(void* p0, uint p1);
 
 	/// <summary>
@@ -1024,7 +1025,7 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern int fgetc(_iobuf* p0);
 
 	/// <summary>
@@ -1032,7 +1033,7 @@ internal partial class Module1
 	/// record can be passed to __std_exception_destroy on its own.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("vcruntime140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void __std_exception_copy(__std_exception_data* p0, __std_exception_data* p1);
 
@@ -1040,7 +1041,7 @@ internal partial class Module1
 	/// Wide counterpart of ungetc: returns p0 on success and WEOF (0xFFFF) on failure.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern ushort ungetwc(ushort p0, _iobuf* p1);
 
@@ -1050,7 +1051,7 @@ internal partial class Module1
 	/// including the terminator: a 20-character path with p0 = 10 returns 21. Returns 0 on failure.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint GetTempPathW(uint p0, char* p1);
 
@@ -1060,7 +1061,7 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern int @remove(sbyte* p0);
 
 	/// <summary>
@@ -1069,7 +1070,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern std.ho* cux(std.ho* p0, long p1);
 
 	/// <summary>
@@ -1077,7 +1078,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern void cuy(sbyte* p0);
 
 	/// <summary>
@@ -1085,18 +1086,18 @@ internal partial class Module1
 	/// sbyte pointer. Both also take two ints and return a FILE pointer.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern _iobuf* cuz(char* p0, int p1, int p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void cva(sbyte* p0);
 
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern void cvb();
 
 	/// <summary>
@@ -1104,14 +1105,14 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static extern bool cvc();
 
 	/// <summary>
 	/// Takes no arguments and returns a pointer to a std.locale._Locimp.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern std.locale._Locimp* cvd();
@@ -1122,10 +1123,10 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std._Lockit* cve(std._Lockit* p0, int p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void cvf(std._Lockit* p0);
@@ -1134,7 +1135,7 @@ internal partial class Module1
 	/// Makes the exception_ptr at p0 refer to the same exception as p1 and adds a reference. Every
 	/// copy needs its own __ExceptionPtrDestroy.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void __ExceptionPtrCopy(void* p0, void* p1);
@@ -1143,7 +1144,7 @@ internal partial class Module1
 	/// Writes one UTF-16 unit to p1 and returns it, or WEOF (0xFFFF) on error.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern ushort fputwc([MarshalAs(UnmanagedType.U2)] char p0, _iobuf* p1);
 
@@ -1151,7 +1152,7 @@ internal partial class Module1
 	/// Flushes and closes the stream and frees the FILE. Returns 0 on success or EOF on failure,
 	/// and the pointer is invalid afterwards either way.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int fclose(_iobuf* p0);
@@ -1162,6 +1163,7 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
+	[DllImport("msvcrt.dll")]
 	internal unsafe static extern void* @new(uint p0);
 
 	/// <summary>
@@ -1170,7 +1172,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern int fflush(_iobuf* p0);
 
 	/// <summary>
@@ -1180,7 +1182,7 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal static extern int toupper(int p0);
 
 	/// <summary>
@@ -1188,25 +1190,16 @@ internal partial class Module1
 	/// undone with __CxxUnregisterExceptionObject on that same storage.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
-
-	/// <summary>
-	/// Copies p2 bytes from p1 to p0 and returns p0. Overlapping ranges are handled, so shifting a
-	/// buffer left by one byte within itself gives the right result.
-	/// </summary>
-	[SuppressUnmanagedCodeSecurity]
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
-	internal unsafe static extern void* memmove(void* p0, void* p1, uint p2);
 
 	/// <summary>
 	/// Allocates p0 items of p1 bytes, all zero-filled. It returns null on failure or when p0 times
 	/// p1 overflows: 65536 × 65536 exceeds 32 bits and yields null rather than a short block. Sizes
 	/// are uint, which matches size_t only in a 32-bit process.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* calloc(uint p0, uint p1);
@@ -1215,7 +1208,7 @@ internal partial class Module1
 	/// Writes the low byte of p0 and returns it as 0 to 255, or EOF on error.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int fputc(int p0, _iobuf* p1);
 
@@ -1224,7 +1217,7 @@ internal partial class Module1
 	/// conversion table p4. It returns the bytes consumed, 0 for a null character, -1 for an
 	/// invalid sequence and -2 when more bytes are needed.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int _Mbrtowc(char* p0, sbyte* p1, uint p2, _Mbstatet* p3, _Cvtvec* p4);
@@ -1234,7 +1227,7 @@ internal partial class Module1
 	/// how far the LockResource pointer may be read.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint SizeofResource(HINSTANCE__* p0, HRSRC__* p1);
 
@@ -1251,21 +1244,21 @@ internal partial class Module1
 	/// nothing freed.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("vcruntime140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void __std_exception_destroy(__std_exception_data* p0);
 
 	/// <summary>
 	/// std.fq receiver returning an unsigned 16-bit value.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort cvh(std.fq* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern int cvi(std.fr* p0);
 
 	/// <summary>
@@ -1274,11 +1267,11 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.et* cvj(std.fv* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void cvk(std.fv* p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
@@ -1286,7 +1279,7 @@ internal partial class Module1
 	/// cvl, cvr and cvs each take only a std.er and return an unsigned 16-bit value; their
 	/// signatures are identical.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern ushort cvl(std.er* p0);
@@ -1295,7 +1288,7 @@ internal partial class Module1
 	/// cvm, cvt and cvu each take only a std.et and return an int.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int cvm(std.et* p0);
 
@@ -1304,13 +1297,13 @@ internal partial class Module1
 	/// respectively.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool cvn(std.fq* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static extern bool cvo(std.fr* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
@@ -1319,7 +1312,7 @@ internal partial class Module1
 	/// Same shape as crt, but on a std.fu receiver: a signed byte goes in and a UTF-16 unit comes
 	/// out.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U2)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1330,26 +1323,26 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern sbyte cvq(std.fv* p0, sbyte p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern ushort cvr(std.er* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern ushort cvs(std.er* p0);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int cvt(std.et* p0);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int cvu(std.et* p0);
 
@@ -1357,12 +1350,12 @@ internal partial class Module1
 	/// int overload of csj. An int argument binds here rather than to the double form.
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.fs* csj(std.fs* p0, int p1);
 
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern long cvv(std.er* p0, char* p1, long p2);
 
@@ -1370,7 +1363,7 @@ internal partial class Module1
 	/// Returns the system time as a 64-bit count of 100-nanosecond ticks. The difference between
 	/// two readings is elapsed time: 10,000,000 ticks is one second.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern long _Xtime_get_ticks();
@@ -1382,7 +1375,7 @@ internal partial class Module1
 	/// buffer.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern uint GetModuleFileNameW(HINSTANCE__* p0, char* p1, uint p2);
 
@@ -1390,7 +1383,7 @@ internal partial class Module1
 	/// Splits p0 into integer and fractional parts that share its sign. It returns the fraction and
 	/// stores the integer part at p1: -3.75 returns -0.75 and stores -3.0.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern double modf(double p0, double* p1);
@@ -1399,12 +1392,12 @@ internal partial class Module1
 	/// ios_base receiver plus a 64-bit value, returning a 64-bit value; it has the same argument
 	/// shape as the two-argument csa.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern long cvw(std.ios_base* p0, long p1);
 
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void cuu(std.et* p0, sbyte* p1, sbyte* p2);
@@ -1415,16 +1408,16 @@ internal partial class Module1
 	/// </summary>
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	internal unsafe static extern std.fr* cvx(std.fr* p0, long* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.fr* cvx(std.fr* p0, int* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.ThisCall, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern std.ft* cvy(std.ft* p0, int p1);
 
@@ -1432,7 +1425,7 @@ internal partial class Module1
 	/// Allocates p0 uninitialized bytes and returns null on failure; release the block with free.
 	/// malloc(0) may return a non-null pointer, which must still be freed.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void* malloc(uint p0);
@@ -1442,7 +1435,7 @@ internal partial class Module1
 	/// characters. p0 receives the count written including the terminator, so "abc" sets it to 4.
 	/// Returns 0 or an errno value; if p1 is too small the call fails and empties p1.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int mbstowcs_s(uint* p0, char* p1, uint p2, sbyte* p3, uint p4);
@@ -1453,7 +1446,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	internal unsafe static extern int wcstombs_s(uint* p0, sbyte* p1, uint p2, char* p3, uint p4);
 
 	/// <summary>
@@ -1462,7 +1455,7 @@ internal partial class Module1
 	/// and the bytes needed are returned: "abc" with p3 = -1 in code page 65001 (UTF-8) returns 4.
 	/// For UTF-8, p6 and p7 must be null or the call fails.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
@@ -1471,7 +1464,7 @@ internal partial class Module1
 	/// Releases memory from malloc or calloc. A null pointer is ignored; freeing the same pointer
 	/// twice corrupts the heap.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void free(void* p0);
@@ -1484,7 +1477,7 @@ internal partial class Module1
 	/// Returns the magnitude of p0 with the sign of p1, and the sign of zero counts: copysign(2.0,
 	/// -0.0) gives -2.0.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern double copysign(double p0, double p1);
@@ -1494,7 +1487,7 @@ internal partial class Module1
 	/// strtoul makes a later ERANGE distinguishable from a leftover value.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern int _set_errno(int p0);
 
@@ -1504,7 +1497,7 @@ internal partial class Module1
 	/// and sets ERANGE; with no digits it returns 0 and points p1 back at p0. For example, "0x1Fz"
 	/// in base 0 returns 31 and leaves p1 at the z.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern uint strtoul(sbyte* p0, sbyte** p1, int p2);
@@ -1515,13 +1508,13 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
-	internal unsafe static extern int FindClose(void* p0);
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+	internal unsafe static extern int FindClose(uint p0);
 
 	/// <summary>
 	/// Narrow overload of cuz, taking an sbyte string pointer and the same two ints.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcp140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern _iobuf* cuz(sbyte* p0, int p1, int p2);
@@ -1538,10 +1531,10 @@ internal partial class Module1
 	/// Fills p1 with the next match. It returns 0 both at the end, where the last error is
 	/// ERROR_NO_MORE_FILES (18), and on failure, so check the last error to tell them apart.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
-	internal unsafe static extern int FindNextFileW(void* p0, _WIN32_FIND_DATAW* p1);
+	internal unsafe static extern int FindNextFileW(uint p0, _WIN32_FIND_DATAW* p1);
 
 	/// <summary>
 	/// Combines p0 with the current directory into p2, which holds p1 characters, without checking
@@ -1552,7 +1545,7 @@ internal partial class Module1
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	internal unsafe static extern uint GetFullPathNameW(char* p0, uint p1, char* p2, char** p3);
 
 	/// <summary>
@@ -1560,7 +1553,7 @@ internal partial class Module1
 	/// the "." and ".." entries. Failure returns INVALID_HANDLE_VALUE, which is (void*)-1, not
 	/// null, so test against -1. Every valid handle must end with FindClose.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", SetLastError = true)]
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void* FindFirstFileW(char* p0, _WIN32_FIND_DATAW* p1);
@@ -1577,7 +1570,7 @@ internal partial class Module1
 	/// exception described by p0.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("vcruntime140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
@@ -1585,7 +1578,7 @@ internal partial class Module1
 	/// Returns the calling thread's slot for the context record of the C++ exception being handled;
 	/// every thread sees its own slot.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("vcruntime140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal unsafe static extern void** __current_exception_context();
@@ -1593,7 +1586,7 @@ internal partial class Module1
 	/// <summary>
 	/// Calls the installed terminate handler, which by default calls abort. It does not return.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void terminate();
@@ -1602,7 +1595,7 @@ internal partial class Module1
 	/// Returns the calling thread's slot for the record of the C++ exception being handled, the
 	/// counterpart of __current_exception_context.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("vcruntime140.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal unsafe static extern void** __current_exception();
@@ -1620,7 +1613,7 @@ internal partial class Module1
 	/// instead of ending the process.
 	/// </summary>
 	[SuppressUnmanagedCodeSecurity]
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	internal static extern void _cexit();
 
@@ -1628,7 +1621,7 @@ internal partial class Module1
 	/// Ends the process immediately with exit code 3, without running exit functions or flushing
 	/// stream buffers.
 	/// </summary>
-	[DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern void abort();
