@@ -1,7 +1,6 @@
 // Stand-in for the pieces of the C runtime's directory reader and of the C++ library's wide
 // string and file buffer that were compiled into the kernel assembly: only the members the
 // kernel calls. The native work is done by the native stand-in (kernelnative.c).
-using System;
 
 internal partial class Module1
 {

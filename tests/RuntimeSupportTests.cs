@@ -82,8 +82,6 @@ public unsafe class RuntimeSupportTests
         Assert.True(Module1.DeleteProSimLibRef(reference, 1u) == reference);
     }
 
-    private static int facetFrees;
-
     [Fact]
     public void FacetsAreTidiedAndHalfBuiltArraysUndone()
     {
