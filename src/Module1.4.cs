@@ -112,7 +112,7 @@ internal partial class Module1
                     {
                         firstAngle++;
                         scan += 4;
-                    } while (*(float*)scan > firstLevel);
+                    } while (firstAngle < 360 && *(float*)scan > firstLevel);
                 }
                 float upper = *(float*)(data + (firstAngle + offset) * 4 + 105128);
                 float middle = (*(float*)(data + (firstAngle + offset) * 4 + 105124) + upper) * 0.5f;

@@ -138,6 +138,18 @@ public unsafe class KernelTests
         float headEndCapacity = *(float*)(u + 58588);
         Assert.True(headEndCapacity > 0f);
         Assert.True(*(float*)(u + 58508) > 0f);
+
+        // A crank-end trace that never comes back to its start level within the cycle: the scan
+        // stops at the cycle's end and does not run on into the second cylinder's trace.
+        *(int*)(u + 68) = 2;
+        Module1.CalculateGeometry(unit);
+        *(float*)(u + 73388) = 90f;
+        for (int angle = 0; angle < 360; angle++)
+        {
+            *(float*)(u + 74828 + angle * 4) = HeadEndPressure(angle) - 20f;
+        }
+        Module1.ComputeCrossingFractions(unit);
+        Assert.Equal(0.001f, *(float*)(u + 58388));
     }
 
     [Fact]
