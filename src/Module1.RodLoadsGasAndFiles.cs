@@ -763,7 +763,7 @@ internal partial class Module1
                 free((void*)pattern);
                 *(int*)(p + 1136) = 0;
             }
-            free((void*)dirp);
+            free(dirp);
             result = 0;
         }
         else
@@ -816,7 +816,7 @@ internal partial class Module1
             byte* p = (byte*)dirp;
             result = CloseDirectoryW((_WDIR*)(*(int*)(p + 276)));
             *(int*)(p + 276) = 0;
-            free((void*)dirp);
+            free(dirp);
         }
         else
         {

@@ -166,8 +166,8 @@ internal partial class Module1
 
     internal static unsafe void ComputeClearances(MMSUnit* unit)
     {
-        int num = 0;
-        if (0 < *(int*)((ulong)unit + 68UL))
+        int cylinder = 0;
+        if (0 < *(int*)((byte*)unit + 68))
         {
             byte* ptr = (byte*)unit + 87788;
             do
@@ -175,29 +175,29 @@ internal partial class Module1
                 float exponent = *(float*)(ptr - 28840);
                 float ratio = *(float*)ptr;
                 float inverseExponent = 1f / exponent;
-                float clearanceFromRatio = (1f - *(float*)(ptr - 29440)) / ((float)Math.Pow((double)ratio, (double)inverseExponent) - 1f);
+                float clearanceFromRatio = (1f - *(float*)(ptr - 29440)) / ((float)Math.Pow(ratio, inverseExponent) - 1f);
                 *(float*)(ptr - 29040) = clearanceFromRatio;
                 float inverseRatio = 1f / ratio;
-                float clearanceFromInverse = ((float)Math.Pow((double)inverseRatio, (double)inverseExponent) - *(float*)(ptr - 29520)) / (1f - (float)Math.Pow((double)inverseRatio, (double)inverseExponent));
+                float clearanceFromInverse = ((float)Math.Pow(inverseRatio, inverseExponent) - *(float*)(ptr - 29520)) / (1f - (float)Math.Pow(inverseRatio, inverseExponent));
                 *(float*)(ptr - 28960) = clearanceFromInverse;
                 float otherRatio = *(float*)(ptr + 40);
-                float otherClearanceFromRatio = (1f - *(float*)(ptr - 29400)) / ((float)Math.Pow((double)otherRatio, (double)inverseExponent) - 1f);
+                float otherClearanceFromRatio = (1f - *(float*)(ptr - 29400)) / ((float)Math.Pow(otherRatio, inverseExponent) - 1f);
                 *(float*)(ptr - 29000) = otherClearanceFromRatio;
                 float otherInverseRatio = 1f / otherRatio;
-                float otherClearanceFromInverse = ((float)Math.Pow((double)otherInverseRatio, (double)inverseExponent) - *(float*)(ptr - 29480)) / (1f - (float)Math.Pow((double)otherInverseRatio, (double)inverseExponent));
+                float otherClearanceFromInverse = ((float)Math.Pow(otherInverseRatio, inverseExponent) - *(float*)(ptr - 29480)) / (1f - (float)Math.Pow(otherInverseRatio, inverseExponent));
                 *(float*)(ptr - 28920) = otherClearanceFromInverse;
                 *(float*)(ptr - 29120) = (clearanceFromInverse + clearanceFromRatio) * 0.5f;
                 *(float*)(ptr - 29080) = (otherClearanceFromInverse + otherClearanceFromRatio) * 0.5f;
-                num++;
-                ptr = ptr + 4L;
-            } while (num < *(int*)((ulong)unit + 68UL));
+                cylinder++;
+                ptr += 4;
+            } while (cylinder < *(int*)((byte*)unit + 68));
         }
     }
 
     internal static unsafe void ComputeCapacities(MMSUnit* unit)
     {
         byte* data = (byte*)unit;
-        int num = 0;
+        int cylinder = 0;
         if (0 < *(int*)(data + 68))
         {
             byte* ptr = data + 264;
@@ -265,18 +265,18 @@ internal partial class Module1
                 {
                     *(float*)(ptr + 58364) = second;
                 }
-                num++;
-                ptr = ptr + 4L;
-            } while (num < *(int*)(data + 68));
+                cylinder++;
+                ptr += 4;
+            } while (cylinder < *(int*)(data + 68));
         }
     }
 
     internal static double Power(float _Left, int _Right)
     {
-        return Math.Pow((double)_Left, (double)_Right);
+        return Math.Pow(_Left, _Right);
     }
 
-    internal static unsafe void* @new(uint __unnamed000, void* _Where, __clr_placement_new_t __unnamed002)
+    internal static unsafe void* @new(uint size, void* _Where, __clr_placement_new_t tag)
     {
         return _Where;
     }
@@ -288,11 +288,11 @@ internal partial class Module1
 
     internal static unsafe void DestroyWrapper(ProSimLibWrapper* wrapper)
     {
-        ProSimLibRef* ptr = (ProSimLibRef*)(*(int*)wrapper);
-        if (ptr != null)
+        ProSimLibRef* reference = (ProSimLibRef*)(*(int*)wrapper);
+        if (reference != null)
         {
-            cod((ss*)ptr);
-            delete((void*)ptr, 4U);
+            cod((ss*)reference);
+            delete(reference, 4U);
         }
     }
 
@@ -334,15 +334,15 @@ internal partial class Module1
 
     internal static unsafe double ConvertPressure(ProSimLibWrapper* wrapper, int FromUnit, int ToUnit, double ATMPress_psiA, double Value)
     {
-        double num = ATMPress_psiA * 0.0068947572931683625;
+        double atmosphericMPa = ATMPress_psiA * 0.0068947572931683625;
         double result;
         if (FromUnit == 0)
         {
-            result = (Value * 0.0068947572931683625 + num) * 9.869232667160128;
+            result = (Value * 0.0068947572931683625 + atmosphericMPa) * 9.869232667160128;
         }
         else
         {
-            result = (Value * 0.101325 - num) * 145.0377377302092;
+            result = (Value * 0.101325 - atmosphericMPa) * 145.0377377302092;
         }
         return result;
     }
@@ -467,14 +467,14 @@ internal partial class Module1
         return reference;
     }
 
-    internal static unsafe void* DeleteProSimLibRef(ProSimLibRef* reference, uint A_0)
+    internal static unsafe void* DeleteProSimLibRef(ProSimLibRef* reference, uint flags)
     {
         cod((ss*)reference);
-        if ((A_0 & 1U) != 0U)
+        if ((flags & 1U) != 0U)
         {
-            delete((void*)reference, 4U);
+            delete(reference, 4U);
         }
-        return (void*)reference;
+        return reference;
     }
 
     internal static unsafe void DestructProSimLibRef(ProSimLibRef* reference)
@@ -536,7 +536,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AutoRootIsValid(ss* root)
     {
-        return (object)GcRootGet((st*)root) != null;
+        return GcRootGet((st*)root) != null;
     }
 
     internal static unsafe ss* AutoRootAssignValue(ss* root, SFAStreamCalculator.SFAStreamCalculator _right)
@@ -548,9 +548,9 @@ internal partial class Module1
     internal static unsafe void AutoRootReset(ss* root, SFAStreamCalculator.SFAStreamCalculator _new_ptr)
     {
         SFAStreamCalculator.SFAStreamCalculator streamCalculator = GcRootGet((st*)root);
-        if ((object)streamCalculator != (object)_new_ptr)
+        if (streamCalculator != _new_ptr)
         {
-            if ((object)GcRootGet((st*)root) != null)
+            if (GcRootGet((st*)root) != null)
             {
                 IDisposable disposable = GcRootGet((st*)root) as IDisposable;
                 if (disposable != null)
@@ -573,23 +573,22 @@ internal partial class Module1
 
     internal static unsafe void VectorResizeCore(mx* vector, uint _Newsize, double* _Val)
     {
-        int last = *(int*)((ulong)vector + 4UL);
-        int num2 = *(int*)vector;
-        uint num = (uint)(last - num2 >> 3);
-        if (_Newsize < num)
+        int last = *(int*)((byte*)vector + 4);
+        int first = *(int*)vector;
+        uint size = (uint)(last - first >> 3);
+        if (_Newsize < size)
         {
-            *(int*)((ulong)vector + 4UL) = (int)_Newsize * 8 + num2;
+            *(int*)((byte*)vector + 4) = (int)_Newsize * 8 + first;
         }
-        else if (_Newsize > num)
+        else if (_Newsize > size)
         {
-            if (_Newsize > (uint)(*(int*)((ulong)vector + 8UL) - num2 >> 3))
+            if (_Newsize > (uint)(*(int*)((byte*)vector + 8) - first >> 3))
             {
                 coq(vector, _Newsize, _Val);
             }
             else
             {
-                double* ptr = (double*)last;
-                *(int*)((ulong)vector + 4UL) = (int)cor(ptr, _Newsize - num, _Val, (ne*)vector);
+                *(int*)((byte*)vector + 4) = (int)cor((double*)last, _Newsize - size, _Val, (ne*)vector);
             }
         }
     }
@@ -599,7 +598,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe void ConstructElement(ne* __unnamed000, double* _Ptr, double* value)
+    internal static unsafe void ConstructElement(ne* allocator, double* _Ptr, double* value)
     {
         *_Ptr = *value;
     }
@@ -607,27 +606,27 @@ internal partial class Module1
     internal static unsafe _Fac_node* ConstructFacNode(_Fac_node* node, _Fac_node* _Nextarg, _Facet_base* _Facptrarg)
     {
         *(int*)node = (int)_Nextarg;
-        *(int*)((ulong)node + 4UL) = (int)_Facptrarg;
+        *(int*)((byte*)node + 4) = (int)_Facptrarg;
         return node;
     }
 
     internal static unsafe void* Allocate(uint _Size)
     {
-        int num;
+        int bytes;
         if (_Size <= 0U)
         {
-            num = 1;
+            bytes = 1;
         }
         else
         {
-            num = (int)_Size;
+            bytes = (int)_Size;
         }
-        void* ptr = malloc((uint)num);
-        if (ptr == null)
+        void* block = malloc((uint)bytes);
+        if (block == null)
         {
             cvb();
         }
-        return ptr;
+        return block;
     }
 
     internal static unsafe void Deallocate(void* _Ptr)
@@ -641,30 +640,30 @@ internal partial class Module1
         {
             do
             {
-                _Fac_node* ptr = apy;
+                _Fac_node* node = apy;
                 apy = (_Fac_node*)(*(int*)apy);
-                coz(ptr);
-                free((void*)ptr);
+                coz(node);
+                free(node);
             }
             while (apy != null);
         }
     }
 
-    internal static unsafe void* DeleteFacNode(_Fac_node* node, uint A_0)
+    internal static unsafe void* DeleteFacNode(_Fac_node* node, uint flags)
     {
         coz(node);
-        if ((A_0 & 1U) != 0U)
+        if ((flags & 1U) != 0U)
         {
-            if ((A_0 & 4U) == 0U)
+            if ((flags & 4U) == 0U)
             {
-                free((void*)node);
+                free(node);
             }
             else
             {
-                delete((void*)node, 8U);
+                delete(node, 8U);
             }
         }
-        return (void*)node;
+        return node;
     }
 
     internal static unsafe void RegisterFacetCleanup()
@@ -674,27 +673,26 @@ internal partial class Module1
 
     internal static unsafe void RegisterFacet(_Facet_base* _This)
     {
-        void* ptr = malloc(8U);
-        if (ptr == null)
+        _Fac_node* node = (_Fac_node*)malloc(8U);
+        if (node == null)
         {
             cvb();
         }
-        _Fac_node* ptr2 = (_Fac_node*)ptr;
-        bool flag = false;
+        bool constructed = false;
         try
         {
-            *(int*)ptr = (int)apy;
-            *(int*)((ulong)ptr + 4UL) = (int)_This;
-            flag = true;
+            *(int*)node = (int)apy;
+            *(int*)((byte*)node + 4) = (int)_This;
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
-                ___CxxCallUnwindDelDtor(&Deallocate, (void*)ptr2);
+                ___CxxCallUnwindDelDtor(&Deallocate, node);
             }
         }
-        apy = (_Fac_node*)ptr;
+        apy = node;
     }
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -708,13 +706,13 @@ internal partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     internal static unsafe int TerminateOnNativeException(_EXCEPTION_POINTERS* pExPtrs)
     {
-        EHExceptionRecord* ptr = (EHExceptionRecord*)(*(int*)pExPtrs);
-        if (*(int*)ptr != -529697949)
+        EHExceptionRecord* record = (EHExceptionRecord*)(*(int*)pExPtrs);
+        if (*(int*)record != -529697949)
         {
             return 0;
         }
-        *(int*)__current_exception() = (int)ptr;
-        *(int*)__current_exception_context() = *(int*)((ulong)pExPtrs + 4UL);
+        *(int*)__current_exception() = (int)record;
+        *(int*)__current_exception_context() = *(int*)((byte*)pExPtrs + 4);
         terminate();
         return 0;
     }
@@ -749,14 +747,13 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe Guid ToGuid(_GUID* guid)
     {
-        return new Guid((uint)(*(int*)guid), *(ushort*)((ulong)guid + 4UL), *(ushort*)((ulong)guid + 6UL), *(byte*)((ulong)guid + 8UL), *(byte*)((ulong)guid + 9UL), *(byte*)((ulong)guid + 10UL), *(byte*)((ulong)guid + 11UL), *(byte*)((ulong)guid + 12UL), *(byte*)((ulong)guid + 13UL), *(byte*)((ulong)guid + 14UL), *(byte*)((ulong)guid + 15UL));
+        return new Guid(*(uint*)guid, *(ushort*)((byte*)guid + 4), *(ushort*)((byte*)guid + 6), ((byte*)guid)[8], ((byte*)guid)[9], ((byte*)guid)[10], ((byte*)guid)[11], ((byte*)guid)[12], ((byte*)guid)[13], ((byte*)guid)[14], ((byte*)guid)[15]);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool __scrt_is_safe_for_managed_code()
     {
-        uint num = __scrt_native_dllmain_reason;
-        switch (num)
+        switch (__scrt_native_dllmain_reason)
         {
         case 0U:
         case 1U:
@@ -859,7 +856,7 @@ internal partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
     [PrePrepareMethod]
-    internal static void DomainUnload(object A_0, EventArgs A_1)
+    internal static void DomainUnload(object sender, EventArgs e)
     {
         if (aqh != 0 && Interlocked.Exchange(ref aqb, 1) == 0)
         {

@@ -155,7 +155,7 @@ internal static partial class Module1
 
     internal static unsafe void DeallocateDu(std.iv* @allocator, std.du* @_Ptr)
     {
-        ayi((void*)@_Ptr);
+        ayi(@_Ptr);
     }
 
     internal static unsafe std.ip* UnfancyIp(std.ip* @_Arg)
