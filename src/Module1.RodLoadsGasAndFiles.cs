@@ -251,8 +251,7 @@ internal partial class Module1
             {
                 ratioLow = 0.0;
             }
-            result = ratioLow;
-            return result;
+            return ratioLow;
         }
         if (DT0 < 440.0)
         {
@@ -292,8 +291,7 @@ internal partial class Module1
             {
                 ratioMid = 0.0;
             }
-            result = ratioMid;
-            return result;
+            return ratioMid;
         }
         if (P0 >= 15.0)
         {
@@ -333,7 +331,7 @@ internal partial class Module1
         }
         else
         {
-            DT0 = DT0 * 5.0 * 0.1111111111111111;
+            DT0 = DT0 * afx;
             result = ((DT0 * 7.678E-09 - 3.789E-05) * DT0 + 0.07314998) * DT0 - 1.009;
             result = result / (result - 1.98586118);
         }
@@ -417,11 +415,8 @@ internal partial class Module1
 
     internal static float CubeRootStep(float x, float R)
     {
-        float cube;
-        float next;
-        cube = x * x * x;
-        next = (cube + R + R) * x / (cube * 2f + R);
-        return next;
+        float cube = x * x * x;
+        return (cube + R + R) * x / (cube * 2f + R);
     }
 
     internal static unsafe double ComputePressure(eRCM_Kernel.classZMethods* self, double d, double t)
@@ -844,16 +839,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool FileBufIsOpen(std.ei* self)
     {
-        bool result;
-        if (*(int*)((byte*)self + 92) == 0)
-        {
-            result = false;
-        }
-        else
-        {
-            result = true;
-        }
-        return result;
+        return *(int*)((byte*)self + 92) != 0;
     }
 
     internal static unsafe void FileBufOpen(std.ei* self, std.du* _Str, int _Mode, int _Prot)

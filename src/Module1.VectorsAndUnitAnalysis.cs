@@ -626,42 +626,42 @@ internal static partial class Module1
 
     internal static float cosf(float @_X)
     {
-        return (float)Math.Cos((double)@_X);
+        return (float)Math.Cos(@_X);
     }
 
     internal static float logf(float @_X)
     {
-        return (float)Math.Log((double)@_X);
+        return (float)Math.Log(@_X);
     }
 
     internal static float powf(float @_X, float @_Y)
     {
-        return (float)Math.Pow((double)@_X, (double)@_Y);
+        return (float)Math.Pow(@_X, @_Y);
     }
 
     internal static float sinf(float @_X)
     {
-        return (float)Math.Sin((double)@_X);
+        return (float)Math.Sin(@_X);
     }
 
     internal static float cos(float @_Xx)
     {
-        return (float)Math.Cos((double)@_Xx);
+        return (float)Math.Cos(@_Xx);
     }
 
     internal static float log(float @_Xx)
     {
-        return (float)Math.Log((double)@_Xx);
+        return (float)Math.Log(@_Xx);
     }
 
     internal static float pow(float @_Xx, float @_Yx)
     {
-        return (float)Math.Pow((double)@_Xx, (double)@_Yx);
+        return (float)Math.Pow(@_Xx, @_Yx);
     }
 
     internal static float sin(float @_Xx)
     {
-        return (float)Math.Sin((double)@_Xx);
+        return (float)Math.Sin(@_Xx);
     }
 
     internal static unsafe void InitializeUnit(eRCM_Kernel.MMSUnit* @unit, eRCM_Kernel.classMain* TheClassMainObj, eRCM_Kernel.classZMethods* TheClassZObj, eRCM_Kernel.classKernel* TheClassKernelObj, eRCM_Kernel.classNetRodLoads* TheClassNetRodLoadsObj, eRCM_Kernel.classMethodologies* TheclassMethodologiesObj)
@@ -692,11 +692,11 @@ internal static partial class Module1
             do {
                 var @outer = *(float*)(@cylinderPtr - 80);
                 var @firstInner = *(float*)@cylinderPtr;
-                var @outerSquared = Math.Pow((double)@outer, 2);
-                var @firstArea = @outerSquared - Math.Pow((double)@firstInner, 2);
+                var @outerSquared = Math.Pow(@outer, 2);
+                var @firstArea = @outerSquared - Math.Pow(@firstInner, 2);
                 *(float*)(@cylinderPtr + 88944) = (float)(@firstArea * afv);
                 var @secondInner = *(float*)(@cylinderPtr - 40);
-                var @secondArea = @outerSquared - Math.Pow((double)@secondInner, 2);
+                var @secondArea = @outerSquared - Math.Pow(@secondInner, 2);
                 *(float*)(@cylinderPtr + 88984) = (float)(@secondArea * afv);
                 *(float*)(@cylinderPtr + 122152) = (float)(@firstArea * afv * *(float*)((long)@unit + 84) * 0.0005787037037037037);
                 *(float*)(@cylinderPtr + 122192) = (float)(@secondArea * afv * *(float*)((long)@unit + 84) * 0.0005787037037037037);
@@ -713,7 +713,7 @@ internal static partial class Module1
                 @targetPtr = @anglePtr - 14408;
                 do {
                     var @radius = *(float*)((long)@unit + 89196);
-                    var @position = (float)(((1 - Math.Cos((double)(*(float*)@sourcePtr * 2F))) * (@radius / (*(float*)((long)@unit + 88) * 4F)) + (1F - *(float*)@anglePtr)) * @radius);
+                    var @position = (float)(((1 - Math.Cos(*(float*)@sourcePtr * 2F)) * (@radius / (*(float*)((long)@unit + 88) * 4F)) + (1F - *(float*)@anglePtr)) * @radius);
                     *(float*)(@targetPtr - 14400) = @position;
                     *(float*)@targetPtr = @position / *(float*)((long)@unit + 84);
                     @index = @index + 1;
@@ -849,9 +849,9 @@ internal static partial class Module1
                 var @exponentBase = *(float*)@cylinderPtr;
                 var @exponent = (@exponentBase - 1F) / @exponentBase;
                 var @inletTemperature = *(float*)(@cylinderPtr - 58844);
-                *(float*)(@cylinderPtr - 520) = (float)((float)Math.Pow((double)@firstRatio, (double)@exponent) * (@inletTemperature + afu) - afu);
+                *(float*)(@cylinderPtr - 520) = (float)((float)Math.Pow(@firstRatio, @exponent) * (@inletTemperature + afu) - afu);
                 var @secondRatio = *(float*)(@cylinderPtr + 28880);
-                *(float*)(@cylinderPtr - 480) = (float)((float)Math.Pow((double)@secondRatio, (double)@exponent) * (@inletTemperature + afu) - afu);
+                *(float*)(@cylinderPtr - 480) = (float)((float)Math.Pow(@secondRatio, @exponent) * (@inletTemperature + afu) - afu);
                 @cylinder = @cylinder + 1;
                 @cylinderPtr = @cylinderPtr + 4;
             } while (@cylinder < *(int*)((long)@unit + 68));
