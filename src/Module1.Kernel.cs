@@ -22,7 +22,7 @@ internal partial class Module1
         *self = default;
     }
 
-    // The start of the wrapper job, the counterpart of DestroyWrapper: a new ProSimLibRef holding
+    // Builds the wrapper, the counterpart of DestroyWrapper: a new ProSimLibRef holding
     // a new stream calculator, its address in the wrapper's 4-byte field.
     internal static unsafe ProSimLibWrapper* ConstructWrapper(ProSimLibWrapper* wrapper)
     {
